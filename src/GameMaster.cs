@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// hasStopped is the idle state that Spin and the bet buttons require. StopSpinning sets isStopped.
 /// </summary>
-public enum SlotState {hasStopped, isSpinning, isStopped, isStarting}
+public enum SlotState {hasStopped, isSpinning, isStopped, isStarting, isStopping, isCheckScore}
 
 /// <summary>
 /// Holds shared spin state as statics, counts reels as they stop, scores the result and plays the

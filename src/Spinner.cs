@@ -93,7 +93,3 @@ public class Spinner : MonoBehaviour {
         stopThreshold = Random.Range(175, 250);
     }
 }
-
-public enum SlotState {
-    isStopped, isStarting, isSpinning, isStopping, isCheckScore
-}
