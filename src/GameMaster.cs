@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// hasStopped is the idle state that Spin and the bet buttons require. StopSpinning sets isStopped.
+/// hasStopped is the idle state that Spin and the bet buttons require. StopSpinning sets isStopped, and
+/// CheckForScore sets hasStopped again once the spin is scored.
 /// </summary>
 public enum SlotState {hasStopped, isSpinning, isStopped, isStarting, isStopping, isCheckScore}
 
@@ -262,12 +263,13 @@ public class GameMaster : MonoBehaviour {
 		}
 		
 		// Clearing CHECKFORSCORE stops the pay bars reporting again, which would score the same
-		// spin twice.
+		// spin twice. The round is over, so the machine is idle again.
 		_isBigExplosion= false;
 		_isSmallExplosion1 = false;
 		_isSmallExplosion2 = false;
 		_isSmallExplosion3 = false;
 		CHECKFORSCORE = false;
+		gameState = SlotState.hasStopped;
 		
 		
 	}
