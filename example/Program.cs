@@ -13,11 +13,12 @@ public static class Program {
 		}
 	}
 
-	/// <summary>Opens the level and runs its first frame; returns the screen.</summary>
+	/// <summary>Starts a run: opens the level and runs its first frame; returns the screen.</summary>
 	public static string Open(int level) {
 		Engine.levels.Clear();
 		Engine.levels.Add(Levels.Level0);
 		Engine.levels.Add(Levels.Level1);
+		Engine.quit = false;
 		Engine.Open(level);
 		return Click(null, Time.deltaTime);
 	}

@@ -36,7 +36,6 @@ namespace UnityEngine {
 			routines.Clear();
 			destroyed.Clear();
 			_touching.Clear();
-			quit = false;
 			nextLevel = -1;
 			levels[level]();
 		}
