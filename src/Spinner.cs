@@ -20,7 +20,7 @@ public class Spinner : MonoBehaviour {
 
     // Use this for initialization
     void Start() {
-       this. myTransform = this.transform;
+       this.myTransform = this.transform;
        ResetSpinner();     
     }
 
