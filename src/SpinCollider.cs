@@ -5,7 +5,6 @@ using UnityEngine;
 /// GameMaster.CHECKFORSCORE lets only the first touch log. Nothing here sets it back to true.
 /// </summary>
 public class SpinCollider : MonoBehaviour {
-    // Add private Transform
     private Transform myTransform;
 
     // Use this for initialization
